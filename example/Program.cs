@@ -14,14 +14,14 @@ namespace Example
     {
         public static void Main()
         {
-            const string Owner = "11111111-1111-1111-1111-111111111111";
+            const string Owner = "11111111-1111-1111-1111-111111111111", Hud = "33333333-3333-3333-3333-333333333333";
             Region region = new Region();
             SceneObject attachment = region.Rez("22222222-2222-2222-2222-222222222222", Owner, 13, 6);
-            region.Rez("33333333-3333-3333-3333-333333333333", Owner, 1, 1);
+            region.Rez(Hud, Owner, 1, 1);
             Dictionary<string, string> speakers = new Dictionary<string, string>
             {
                 ["owner"] = Owner,
-                ["hud"] = "33333333-3333-3333-3333-333333333333",
+                ["hud"] = Hud,
                 ["stranger"] = "44444444-4444-4444-4444-444444444444",
             };
             SecondLife.XEngineScript script = new SecondLife.XEngineScript(new ManualResetEvent(false));
