@@ -23,7 +23,7 @@ namespace SecondLife
             // every chat on that channel raises a listen event and all filtering happens in
             // default_event_listen. The normal chat bar cannot speak on a negative channel, so
             // commands are expected from another script.
-            llListen((int)(-(new LSL_Types.LSLInteger(37641))), (string)(new LSL_Types.LSLString("")), "00000000-0000-0000-0000-000000000000", (string)(new LSL_Types.LSLString("")));
+            llListen(-37641, "", "00000000-0000-0000-0000-000000000000", "");
         }
 
         public void default_event_listen(LSL_Types.LSLInteger channel, LSL_Types.LSLString name, LSL_Types.LSLString id, LSL_Types.LSLString message)
@@ -34,7 +34,7 @@ namespace SecondLife
             // unchanged. Both the owner and any object the owner has rezzed or attached pass this
             // check. A key it cannot resolve is returned as it is, and it fails unless it is the
             // owner's own key.
-            if ((string)llGetOwnerKey((string)(id)) == (string)llGetOwner())
+            if ((string)llGetOwnerKey(id) == (string)llGetOwner())
             {
                 // Matching is exact and case-sensitive, and any other text on the channel does
                 // nothing. Each of ns1 to ns5 shows one of links 9 to 13 and hides the other four:
