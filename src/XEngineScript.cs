@@ -39,7 +39,7 @@ namespace SecondLife
                 // Matching is exact and case-sensitive, and any other text on the channel does
                 // nothing. Each of ns1 to ns5 shows one of links 9 to 13 and hides the other four:
                 // ns1 shows 9, ns2 shows 10, ns3 shows 11, ns4 shows 12 and ns5 shows 13.
-                if (message == (string)(new LSL_Types.LSLString("ns1")))
+                if (message == "ns1")
                 {
                     // Each call sets PRIM_COLOR (18) on ALL_SIDES (-1) to white, with alpha 1 to
                     // show or 0 to hide. Writing the colour also resets any tint on these faces to
@@ -53,7 +53,7 @@ namespace SecondLife
                 }
                 else
                 {
-                    if (message == (string)(new LSL_Types.LSLString("ns2")))
+                    if (message == "ns2")
                     {
                         llSetLinkPrimitiveParamsFast((int)(new LSL_Types.LSLInteger(13)), new LSL_Types.list(18, -1, new LSL_Types.Vector3(new LSL_Types.LSLInteger(1), new LSL_Types.LSLInteger(1), new LSL_Types.LSLInteger(1)), new LSL_Types.LSLInteger(0)));
                         llSetLinkPrimitiveParamsFast((int)(new LSL_Types.LSLInteger(12)), new LSL_Types.list(18, -1, new LSL_Types.Vector3(new LSL_Types.LSLInteger(1), new LSL_Types.LSLInteger(1), new LSL_Types.LSLInteger(1)), new LSL_Types.LSLInteger(0)));
@@ -63,7 +63,7 @@ namespace SecondLife
                     }
                     else
                     {
-                        if (message == (string)(new LSL_Types.LSLString("ns3")))
+                        if (message == "ns3")
                         {
                             llSetLinkPrimitiveParamsFast((int)(new LSL_Types.LSLInteger(13)), new LSL_Types.list(18, -1, new LSL_Types.Vector3(new LSL_Types.LSLInteger(1), new LSL_Types.LSLInteger(1), new LSL_Types.LSLInteger(1)), new LSL_Types.LSLInteger(0)));
                             llSetLinkPrimitiveParamsFast((int)(new LSL_Types.LSLInteger(12)), new LSL_Types.list(18, -1, new LSL_Types.Vector3(new LSL_Types.LSLInteger(1), new LSL_Types.LSLInteger(1), new LSL_Types.LSLInteger(1)), new LSL_Types.LSLInteger(0)));
@@ -73,7 +73,7 @@ namespace SecondLife
                         }
                         else
                         {
-                            if (message == (string)(new LSL_Types.LSLString("ns4")))
+                            if (message == "ns4")
                             {
                                 llSetLinkPrimitiveParamsFast((int)(new LSL_Types.LSLInteger(13)), new LSL_Types.list(18, -1, new LSL_Types.Vector3(new LSL_Types.LSLInteger(1), new LSL_Types.LSLInteger(1), new LSL_Types.LSLInteger(1)), new LSL_Types.LSLInteger(0)));
                                 llSetLinkPrimitiveParamsFast((int)(new LSL_Types.LSLInteger(12)), new LSL_Types.list(18, -1, new LSL_Types.Vector3(new LSL_Types.LSLInteger(1), new LSL_Types.LSLInteger(1), new LSL_Types.LSLInteger(1)), new LSL_Types.LSLInteger(1)));
@@ -83,7 +83,7 @@ namespace SecondLife
                             }
                             else
                             {
-                                if (message == (string)(new LSL_Types.LSLString("ns5")))
+                                if (message == "ns5")
                                 {
                                     llSetLinkPrimitiveParamsFast((int)(new LSL_Types.LSLInteger(13)), new LSL_Types.list(18, -1, new LSL_Types.Vector3(new LSL_Types.LSLInteger(1), new LSL_Types.LSLInteger(1), new LSL_Types.LSLInteger(1)), new LSL_Types.LSLInteger(1)));
                                     llSetLinkPrimitiveParamsFast((int)(new LSL_Types.LSLInteger(12)), new LSL_Types.list(18, -1, new LSL_Types.Vector3(new LSL_Types.LSLInteger(1), new LSL_Types.LSLInteger(1), new LSL_Types.LSLInteger(1)), new LSL_Types.LSLInteger(0)));
@@ -95,7 +95,7 @@ namespace SecondLife
                                 {
                                     // Uses the same five links as the size commands, with alpha 0
                                     // on all of them.
-                                    if (message == (string)(new LSL_Types.LSLString("hneck")))
+                                    if (message == "hneck")
                                     {
                                         llSetLinkPrimitiveParamsFast((int)(new LSL_Types.LSLInteger(13)), new LSL_Types.list(18, -1, new LSL_Types.Vector3(new LSL_Types.LSLInteger(1), new LSL_Types.LSLInteger(1), new LSL_Types.LSLInteger(1)), new LSL_Types.LSLInteger(0)));
                                         llSetLinkPrimitiveParamsFast((int)(new LSL_Types.LSLInteger(12)), new LSL_Types.list(18, -1, new LSL_Types.Vector3(new LSL_Types.LSLInteger(1), new LSL_Types.LSLInteger(1), new LSL_Types.LSLInteger(1)), new LSL_Types.LSLInteger(0)));
@@ -110,7 +110,7 @@ namespace SecondLife
                                         // 4 of link 3, and the right eye pairs face 2 of link 5
                                         // with face 5 of link 3. Within a pair, one face is always
                                         // shown while the other is hidden.
-                                        if (message == (string)(new LSL_Types.LSLString("sle")))
+                                        if (message == "sle")
                                         {
                                             // This shows the link 5 face with alpha 1, and the
                                             // next line hides its link 3 partner.
@@ -122,7 +122,7 @@ namespace SecondLife
                                             // Hiding an eye does not blank both faces. Alpha goes
                                             // to 0 on the link 5 face and to 1 on the link 3 face,
                                             // so the link 3 face becomes visible in its place.
-                                            if (message == (string)(new LSL_Types.LSLString("hle")))
+                                            if (message == "hle")
                                             {
                                                 llSetLinkPrimitiveParamsFast((int)(new LSL_Types.LSLInteger(5)), new LSL_Types.list(18, new LSL_Types.LSLInteger(1), new LSL_Types.Vector3(new LSL_Types.LSLInteger(1), new LSL_Types.LSLInteger(1), new LSL_Types.LSLInteger(1)), new LSL_Types.LSLInteger(0)));
                                                 llSetLinkPrimitiveParamsFast((int)(new LSL_Types.LSLInteger(3)), new LSL_Types.list(18, new LSL_Types.LSLInteger(4), new LSL_Types.Vector3(new LSL_Types.LSLInteger(1), new LSL_Types.LSLInteger(1), new LSL_Types.LSLInteger(1)), new LSL_Types.LSLInteger(1)));
@@ -131,7 +131,7 @@ namespace SecondLife
                                             {
                                                 // This is the same pair pattern as sle, using face 2
                                                 // of link 5 and face 5 of link 3.
-                                                if (message == (string)(new LSL_Types.LSLString("sre")))
+                                                if (message == "sre")
                                                 {
                                                     llSetLinkPrimitiveParamsFast((int)(new LSL_Types.LSLInteger(5)), new LSL_Types.list(18, new LSL_Types.LSLInteger(2), new LSL_Types.Vector3(new LSL_Types.LSLInteger(1), new LSL_Types.LSLInteger(1), new LSL_Types.LSLInteger(1)), new LSL_Types.LSLInteger(1)));
                                                     llSetLinkPrimitiveParamsFast((int)(new LSL_Types.LSLInteger(3)), new LSL_Types.list(18, new LSL_Types.LSLInteger(5), new LSL_Types.Vector3(new LSL_Types.LSLInteger(1), new LSL_Types.LSLInteger(1), new LSL_Types.LSLInteger(1)), new LSL_Types.LSLInteger(0)));
@@ -141,7 +141,7 @@ namespace SecondLife
                                                     // This mirrors hle for the right eye, so face 5 of
                                                     // link 3 becomes visible when face 2 of link 5 is
                                                     // hidden.
-                                                    if (message == (string)(new LSL_Types.LSLString("hre")))
+                                                    if (message == "hre")
                                                     {
                                                         llSetLinkPrimitiveParamsFast((int)(new LSL_Types.LSLInteger(5)), new LSL_Types.list(18, new LSL_Types.LSLInteger(2), new LSL_Types.Vector3(new LSL_Types.LSLInteger(1), new LSL_Types.LSLInteger(1), new LSL_Types.LSLInteger(1)), new LSL_Types.LSLInteger(0)));
                                                         llSetLinkPrimitiveParamsFast((int)(new LSL_Types.LSLInteger(3)), new LSL_Types.list(18, new LSL_Types.LSLInteger(5), new LSL_Types.Vector3(new LSL_Types.LSLInteger(1), new LSL_Types.LSLInteger(1), new LSL_Types.LSLInteger(1)), new LSL_Types.LSLInteger(1)));
